@@ -1,8 +1,5 @@
-using Annotations;
 using ASTRO.RadioFeatures.Consts;
-using BL.Constructor.Interface;
 using BL.Operations.Interface;
-using BL.Operations.PacSpecialLogic;
 using BL.Operations.PacSpecialLogic.Interface;
 using BL.RadioDataHandler.Interface;
 using BL.RFHooksInterfaces;
