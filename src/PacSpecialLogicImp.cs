@@ -16,11 +16,8 @@ using Pritatro.CommonCPS.Server.EntityModel.GenericModel;
 using RFResourceRepository;
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Xml.XPath;
 using Autofac.Features.AttributeFilters;
 using Pritatro.Common.Utility.Model;
-using TargetDatastream = System.IO.MemoryStream;
 
 namespace ASTRO.Operations.PacSpecialLogic
 {
