@@ -24,7 +24,7 @@ namespace ASTRO.Operations.PacSpecialLogic
 	public class PacSpecialLogicImp: IPacSpecialLogic, IRFHandler
 	{
 		private readonly IRadioData_Operations _radioDataOperations;
-		private readonly IMVOHanlder _mvoHanlder;
+		private readonly IMVOHanlder _mvoHandler;
 
 		#region IPacSpecialLogic methods
 		public string Fill_CFSFeatureExchangeData(Pritatro.Common.Communication.Pba.PbaObject TargetPba, Pritatro.CommonCPS.Server.CommonDBConstants.ProductFamily productFamily, CruncherData _CruncherData, Pritatro.Common.Communication.CommonUtil.DeviceInfo devInfo)
@@ -168,12 +168,12 @@ namespace ASTRO.Operations.PacSpecialLogic
 				callTypeKey = ASTROResourceHelper.Instance().GetRFResourceValueByResourceID(callTypeKey);
 			}
 
-			string systemAliaskey = GetValue(preparedFields, "UclAstroCnv_SystemAlias_A00022", null);
-			if (systemAliaskey != null && systemAliaskey == UclAstroCnv_SystemAlias_A00022_Lov.ID_CUSTOMIZED.Key)
+			string systemAliasKey = GetValue(preparedFields, "UclAstroCnv_SystemAlias_A00022", null);
+			if (systemAliasKey != null && systemAliasKey == UclAstroCnv_SystemAlias_A00022_Lov.ID_CUSTOMIZED.Key)
 			{
 				systemGroupNumberKey = GetValue(preparedFields, "UclAstroCnv_CustomizedSysGrpNumber_A00027", systemGroupNumberKey);
 			}
-			else if (systemAliaskey != null)
+			else if (systemAliasKey != null)
 			{
 				systemGroupNumberKey = GetValue(preparedFields, "CnvSysGeneralSystemGroupNumber_A21960", systemGroupNumberKey);
 			}
@@ -194,12 +194,12 @@ namespace ASTRO.Operations.PacSpecialLogic
 				individualAliasKey = Convert.ToString(id, 16).ToUpperInvariant();
 			}
 
-			string systemAliaskey = GetValue(preparedFields, "UclMDCCnv_SystemAlias_A00028", null);
-			if (systemAliaskey != null && systemAliaskey == UclMDCCnv_SystemAlias_A00028_Lov.ID_CUSTOMIZED.Key)
+			string systemAliasKey = GetValue(preparedFields, "UclMDCCnv_SystemAlias_A00028", null);
+			if (systemAliasKey != null && systemAliasKey == UclMDCCnv_SystemAlias_A00028_Lov.ID_CUSTOMIZED.Key)
 			{
 				systemGroupNumberKey = GetValue(preparedFields, "UclMDCCnv_CustomizedSysGrpNumber_A00032", systemGroupNumberKey);
 			}
-			else if (systemAliaskey != null)
+			else if (systemAliasKey != null)
 			{
 				systemGroupNumberKey = GetValue(preparedFields, "CnvSysGeneralSystemGroupNumber_A21960", systemGroupNumberKey);
 			}
@@ -228,10 +228,10 @@ namespace ASTRO.Operations.PacSpecialLogic
 		/// <summary>
 		/// The MVO handler registered under the Wave5 key is the one injected here.
 		/// </summary>
-		public PacSpecialLogicImp(IRadioData_Operations radioDataOperations, [KeyFilter(PACType.Wave5)] IMVOHanlder mvoHanlder)
+		public PacSpecialLogicImp(IRadioData_Operations radioDataOperations, [KeyFilter(PACType.Wave5)] IMVOHanlder mvoHandler)
 		{
 			_radioDataOperations = radioDataOperations;
-			_mvoHanlder = mvoHanlder;
+			_mvoHandler = mvoHandler;
 		}
 
 		public BLVersion GetVersionForQueryFPSFields(KeyValuePair<Radio, Codeplug> radioPair)
@@ -253,10 +253,10 @@ namespace ASTRO.Operations.PacSpecialLogic
 				{
 					option.OptionID = option.OptionTag;
 				}
-				var oidefIns =  new ASTRO_OptionIDDefinition(option.OptionID);
-				var oiddef = new OptionDesItem(option.OptionTag, oidefIns, productFamily);
-				oiddef.Visible = true;
-				oc.OptionsList.Add(oiddef);
+				var optionIDDefinition = new ASTRO_OptionIDDefinition(option.OptionID);
+				var optionItem = new OptionDesItem(option.OptionTag, optionIDDefinition, productFamily);
+				optionItem.Visible = true;
+				oc.OptionsList.Add(optionItem);
 			}
 			return oc;
 		}
@@ -302,16 +302,16 @@ namespace ASTRO.Operations.PacSpecialLogic
 			
 			// The flash code is formatted over its full length before it is used for the feature
 			// lookup.
-			var formatedOriginalFlashCode = new FlashcodeFormatter().FormatFlashcodeString(apxConfiguration.OriginalFlashCode, apxConfiguration.OriginalFlashCode.Length);
+			var formattedOriginalFlashCode = new FlashcodeFormatter().FormatFlashcodeString(apxConfiguration.OriginalFlashCode, apxConfiguration.OriginalFlashCode.Length);
 
-			var optionCollecions = GetASTROOptionsCollection(apxConfiguration.OriginalModelNumber, formatedOriginalFlashCode, ProductFamily.ASTRO);
+			var optionsCollection = GetASTROOptionsCollection(apxConfiguration.OriginalModelNumber, formattedOriginalFlashCode, ProductFamily.ASTRO);
 			// The original options are stored as serialized XML so the configuration keeps the
 			// radio's purchased features as they stood when it was read.
-			apxConfiguration.Original_CFS = optionCollecions.SerializeToXML();
+			apxConfiguration.Original_CFS = optionsCollection.SerializeToXML();
 
-			var mvoInformations = _radioDataOperations.GetMVOEntryFromRadio(EMRadio).MvoEntry;
+			var mvoEntry = _radioDataOperations.GetMVOEntryFromRadio(EMRadio).MvoEntry;
 			// The options reported by the radio are stored separately, as a zipped XML string.
-			configuration.Original_OptionsWithPCI = Serializer.Serialize_ToXMLZipString(mvoInformations.Options);
+			configuration.Original_OptionsWithPCI = Serializer.Serialize_ToXMLZipString(mvoEntry.Options);
 		}
 
 		public OptionsCollection GetASTROOptionsCollection(string modelNumber, string flashCode, ProductFamily productFamily)
@@ -324,7 +324,7 @@ namespace ASTRO.Operations.PacSpecialLogic
 				{
 					throw new ArgumentNullException();
 				}
-				var astroFeatures = _mvoHanlder.GetASTROFeatureList(modelNumber, flashCode, productFamily);
+				var astroFeatures = _mvoHandler.GetASTROFeatureList(modelNumber, flashCode, productFamily);
 				return GenerateOptionsCollection(astroFeatures, productFamily);
 			}
 			catch (Exception exception)

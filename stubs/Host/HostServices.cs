@@ -39,11 +39,11 @@ namespace Host
 
 	public class RadioDataOperations : IRadioData_Operations
 	{
-		private readonly IMVOHanlder _mvoHanlder;
+		private readonly IMVOHanlder _mvoHandler;
 
-		public RadioDataOperations([KeyFilter(PACType.Wave5)] IMVOHanlder mvoHanlder)
+		public RadioDataOperations([KeyFilter(PACType.Wave5)] IMVOHanlder mvoHandler)
 		{
-			_mvoHanlder = mvoHanlder;
+			_mvoHandler = mvoHandler;
 		}
 
 		public SelectMVOArguments GetMVOEntryFromRadio(KeyValuePair<Radio, Codeplug> radio)
@@ -51,7 +51,7 @@ namespace Host
 			string flashCode = (radio.Value as APXCodeplug).AstroPurchasedFlashCode;
 			var arguments = new SelectMVOArguments();
 			arguments.MvoEntry = new MVOEntry();
-			arguments.MvoEntry.Options = _mvoHanlder.GetASTROFeatureList(radio.Key.ModelNumber, new FlashcodeFormatter().FormatFlashcodeString(flashCode, flashCode.Length), (ProductFamily)radio.Key.ProductFamily.Value);
+			arguments.MvoEntry.Options = _mvoHandler.GetASTROFeatureList(radio.Key.ModelNumber, new FlashcodeFormatter().FormatFlashcodeString(flashCode, flashCode.Length), (ProductFamily)radio.Key.ProductFamily.Value);
 			return arguments;
 		}
 	}
