@@ -297,7 +297,7 @@ namespace ASTRO.Operations.PacSpecialLogic
 			var apxCP = EMRadio.Value as APXCodeplug;
 			var apxConfiguration = configuration as APXConfiguration;
 
-			apxConfiguration.OriginalModelNumber = ((Radio)apxRadio).ModelNumber;
+			apxConfiguration.OriginalModelNumber = apxRadio.ModelNumber;
 			apxConfiguration.OriginalFlashCode = apxCP.AstroPurchasedFlashCode;
 			
 			// The flash code is formatted over its full length before it is used for the feature
